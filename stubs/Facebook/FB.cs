@@ -1,0 +1,61 @@
+// Stands in for the Facebook SDK for Unity (no Facebook here): Init succeeds at once, and each
+// activation, share and logged purchase is written to standard output.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+
+    public delegate void HideUnityDelegate(bool isUnityShown);
+
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
+    public interface IResult
+    {
+        string RawResult { get; }
+    }
+
+    public interface IShareResult : IResult
+    {
+        string PostId { get; }
+    }
+
+    public class ShareResult : IShareResult
+    {
+        public string RawResult { get; set; }
+        public string PostId { get; set; }
+    }
+
+    public static class FB
+    {
+        public static bool IsInitialized { get; private set; }
+        static int posts;
+
+        public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
+        {
+            IsInitialized = true;
+            Debug.Log("FB.Init");
+            onInitComplete();
+        }
+
+        public static void ActivateApp()
+        {
+            Debug.Log("FB.ActivateApp");
+        }
+
+        public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
+        {
+            Debug.Log("FB.ShareLink " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\" " + photoURL);
+            callback(new ShareResult { RawResult = contentURL.ToString(), PostId = "post" + ++posts });
+        }
+
+        public static void LogPurchase(float logPurchase, string currency, Dictionary<string, object> parameters)
+        {
+            string given = parameters == null ? "" : string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value));
+            Debug.Log("FB.LogPurchase " + logPurchase + " " + currency + " {" + given + "}");
+        }
+    }
+}
