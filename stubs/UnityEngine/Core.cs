@@ -10,8 +10,19 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string objectName;
         internal bool destroyed;
+
+        /// <summary>A component's name is its GameObject's.</summary>
+        public string name
+        {
+            get { return this is Component c ? c.gameObject.name : objectName; }
+            set
+            {
+                if (this is Component c) c.gameObject.name = value;
+                else objectName = value;
+            }
+        }
 
         public static implicit operator bool(Object o)
         {
@@ -161,6 +172,11 @@ namespace UnityEngine
                 if (c is T t) return t;
             }
             return default(T);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
         }
 
         public bool CompareTag(string value)
