@@ -18,21 +18,14 @@ namespace Facebook.Unity
         string RawResult { get; }
     }
 
-    public interface IShareResult : IResult
-    {
-        string PostId { get; }
-    }
-
-    public class ShareResult : IShareResult
+    public class ShareResult : IResult
     {
         public string RawResult { get; set; }
-        public string PostId { get; set; }
     }
 
     public static class FB
     {
         public static bool IsInitialized { get; private set; }
-        static int posts;
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
@@ -46,10 +39,10 @@ namespace Facebook.Unity
             Debug.Log("FB.ActivateApp");
         }
 
-        public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
+        public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IResult> callback)
         {
             Debug.Log("FB.ShareLink " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\" " + photoURL);
-            callback(new ShareResult { RawResult = contentURL.ToString(), PostId = "post" + ++posts });
+            callback(new ShareResult { RawResult = contentURL.ToString() });
         }
 
         public static void LogPurchase(float logPurchase, string currency, Dictionary<string, object> parameters)
