@@ -209,11 +209,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public bool CompareTag(string value)
-        {
-            return gameObject.CompareTag(value);
-        }
-
         /// <summary>Called on a component copied by Instantiate, to copy what it must not share.</summary>
         internal virtual void copied()
         {
