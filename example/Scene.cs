@@ -32,10 +32,10 @@ public static class Scene
         child(managers, "SocialManager").AddComponent<SocialManager>();
 
         ads.textData = textData;
-        ads.GdprPanelGo = root("GdprPanel");
+        ads.GdprPanelGo = child(managers, "GdprPanel");
         ads.GdprPanelAskGo = child(ads.GdprPanelGo, "GdprPanelAsk");
         ads.GdprPanelYesGo = child(ads.GdprPanelGo, "GdprPanelYes");
-        ads.infoPanelGO = root("InfoPanel");
+        ads.infoPanelGO = child(managers, "InfoPanel");
         ads.infoPanelGO.AddComponent<MenuInfoScript>().gdprBtn = child(ads.infoPanelGO, "GdprBtn");
 
         GameObject music = root("Music");

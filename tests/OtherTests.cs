@@ -87,8 +87,15 @@ public class OtherTests
     {
         Play.fresh();
         GameObject managers = Play.find("Managers"), music = Play.find("Music"), menu = Play.find("MenuMain");
+        GameObject gdprPanel = Play.find("GdprPanel");
+        int printed = Play.output.ToString().Length;
         EngineLoop.UnloadScene();
         Scene.build();
+        Assert.Equal("FB.ActivateApp", Play.output.ToString().Substring(printed).Trim());
+        Assert.Same(gdprPanel, Play.find("GdprPanel"));
+        Assert.False(gdprPanel.activeSelf);
+        AdsManager.Instance.gdprAskYesPressed();
+        Assert.True(Play.find("GdprPanelYes").activeInHierarchy);
         Assert.Same(managers, EngineLoop.SceneObjects.Single(o => o.name == "Managers"));
         Assert.Same(music, EngineLoop.SceneObjects.Single(o => o.name == "Music"));
         Assert.NotSame(menu, Play.find("MenuMain"));

@@ -57,8 +57,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToList()) Destroy(child.gameObject);
-                foreach (Component c in go.components.ToList()) c.destroyed = true;
-                go.components.Clear();
+                foreach (Component c in go.components) c.destroyed = true;
                 go.transform.parent = null;
                 go.destroyed = true;
                 EngineLoop.objects.Remove(go);

@@ -93,12 +93,24 @@ namespace UnityEngine
 
         internal static void wake(GameObject go)
         {
-            if (!go.activeInHierarchy || !go.inScene) return;
+            if (go.activeInHierarchy && go.inScene) wakeTree(go);
+        }
+
+        /// <summary>
+        /// As the engine destroys at the end of the frame, every component of the object and of its
+        /// children wakes even when an Awake destroyed the object; nothing else of it runs.
+        /// </summary>
+        static void wakeTree(GameObject go)
+        {
+            List<Transform> children = go.transform.children.ToList();
             foreach (Component c in go.components.ToList())
             {
-                if (c is MonoBehaviour mb && !mb.awoken && mb) awake(mb);
+                if (c is MonoBehaviour mb && !mb.awoken && (mb || go.destroyed)) awake(mb);
             }
-            foreach (Transform child in go.transform.children.ToList()) wake(child.gameObject);
+            foreach (Transform child in children)
+            {
+                if (child.gameObject.activeSelf && (go.destroyed || go.activeSelf)) wakeTree(child.gameObject);
+            }
         }
 
         internal static void awake(MonoBehaviour mb)
