@@ -15,12 +15,10 @@ namespace Facebook.Unity
 
     public interface IResult
     {
-        string RawResult { get; }
     }
 
     public class ShareResult : IResult
     {
-        public string RawResult { get; set; }
     }
 
     public static class FB
@@ -42,7 +40,7 @@ namespace Facebook.Unity
         public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IResult> callback)
         {
             Debug.Log("FB.ShareLink " + contentURL + " \"" + contentTitle + "\" \"" + contentDescription + "\" " + photoURL);
-            callback(new ShareResult { RawResult = contentURL.ToString() });
+            callback(new ShareResult());
         }
 
         public static void LogPurchase(float logPurchase, string currency, Dictionary<string, object> parameters)
