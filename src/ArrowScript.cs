@@ -41,10 +41,10 @@ public class ArrowScript : MonoBehaviour
                 audioSource.volume = SoundManager.GetSoundVolume();
                 if (!SoundManager.GetSoundMuted())
                 {
-                audioSource.PlayOneShot(enemieClip);
+                // The arrow is destroyed at once and its new parent, the enemy, is deactivated, so
+                // the clip plays at this point rather than from the arrow's own AudioSource.
+                AudioSource.PlayClipAtPoint(enemieClip, transform.position, audioSource.volume);
                 }
-                // Destroying the object also stops its AudioSource, so the enemy hit sound may be
-                // cut off at once.
                 Destroy(this.gameObject);
             }
             else

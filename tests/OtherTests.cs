@@ -45,7 +45,7 @@ public class OtherTests
         Assert.False(arrow);
         Assert.False(Play.find("Enemie").activeSelf);
         Assert.Equal(1, GameSettings.Instance.getCurrSaveSlot().enemieKillCount);
-        Assert.Contains("plays enemieClip at volume 0.5", Play.output.ToString());
+        Assert.Contains("AudioSource at (0, 0, 0): plays enemieClip at volume 0.5", Play.output.ToString());
     }
 
     [Fact]

@@ -80,10 +80,24 @@ namespace UnityEngine
     {
         public float volume = 1f;
 
-        /// <summary>No sound device here: writes what would be played.</summary>
+        /// <summary>
+        /// No sound device here: writes what would be played. As in Unity, a source whose object is
+        /// inactive plays nothing.
+        /// </summary>
         public void PlayOneShot(AudioClip clip)
         {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.Log(string.Format("AudioSource {0}: can not play {1}, the source is disabled", gameObject.name, clip.name));
+                return;
+            }
             Debug.Log(string.Format(CultureInfo.InvariantCulture, "AudioSource {0}: plays {1} at volume {2}", gameObject.name, clip.name, volume));
+        }
+
+        /// <summary>Plays the clip at a point, from no object of the scene: writes what would be played.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        {
+            Debug.Log(string.Format(CultureInfo.InvariantCulture, "AudioSource at {0}: plays {1} at volume {2}", position, clip.name, volume));
         }
     }
 

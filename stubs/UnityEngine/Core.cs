@@ -104,6 +104,7 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
             copy.transform.parent = parent;
+            copy.transform.position = source.transform.position;
             copy.transform.forward = source.transform.forward;
             copy.transform.eulerAngles = source.transform.eulerAngles;
             map[source] = copy;
@@ -245,6 +246,7 @@ namespace UnityEngine
     {
         Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
+        public Vector3 position;
         public Vector3 forward = new Vector3(0, 0, 1);
         public Vector3 eulerAngles;
 
