@@ -104,7 +104,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
             copy.transform.parent = parent;
-            copy.transform.position = source.transform.position;
             copy.transform.forward = source.transform.forward;
             copy.transform.eulerAngles = source.transform.eulerAngles;
             map[source] = copy;
