@@ -20,8 +20,8 @@ public class CameraResize : MonoBehaviour
     {
         currWidth = Screen.width;
         currHeight = Screen.height;
-        factorWidth = (float)currWidth / targetWidth;
-        factorHeigh = (float)currHeight / targetHeight;
+        factorWidth = currWidth / targetWidth;
+        factorHeigh = currHeight / targetHeight;
 
         // Ratio of the screen aspect to 16:9; for example 1024x768 gives 1.0/1.333=0.75, and the
         // size grows from 5 to about 6.67.
