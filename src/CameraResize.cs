@@ -9,7 +9,7 @@ public class CameraResize : MonoBehaviour
     private           float currWidth    = 0f,
                   currHeight     = 0f,
                   factorWidth    = 0f,
-                  factorHeigh    = 0f;
+                  factorHeight   = 0f;
    [Header("только для ортографик камеры")]
     public float factor = 0f;
     private           float targetWidth  = 1024f,
@@ -21,11 +21,11 @@ public class CameraResize : MonoBehaviour
         currWidth = Screen.width;
         currHeight = Screen.height;
         factorWidth = currWidth / targetWidth;
-        factorHeigh = currHeight / targetHeight;
+        factorHeight = currHeight / targetHeight;
 
         // Ratio of the screen aspect to 16:9; for example 1024x768 gives 1.0/1.333=0.75, and the
         // size grows from 5 to about 6.67.
-        factor = factorWidth / factorHeigh;
+        factor = factorWidth / factorHeight;
         // Wider screens keep the original size.
         if (factor < 1f)
         {
