@@ -9,7 +9,7 @@ public class ChangeImageByTimer : MonoBehaviour
 
     public Sprite[] imageAr;
     int currState = 0;
-    float cuurDeltaTime = 0;
+    float currDeltaTime = 0;
     float timeToChangeImage = 1f;
 
 
@@ -31,13 +31,13 @@ public class ChangeImageByTimer : MonoBehaviour
 
     void Update()
     {
-        cuurDeltaTime += Time.deltaTime;
+        currDeltaTime += Time.deltaTime;
 
-        if (cuurDeltaTime > timeToChangeImage)
+        if (currDeltaTime > timeToChangeImage)
         {
             // Reset to zero rather than subtracting, so leftover time is dropped and changes drift
             // slightly later.
-            cuurDeltaTime = 0;
+            currDeltaTime = 0;
             changeImage();
         }
     }
