@@ -36,7 +36,7 @@ public class AdsManager : MonoBehaviour
     /// <summary>
     /// Time.time of the last shown interstitial; 0 means none has been shown yet this session.
     /// </summary>
-    float timaLastShowInterstitital;
+    float timeLastShowInterstitital;
 
 
     bool isPersonalAds = true;
@@ -401,13 +401,13 @@ public class AdsManager : MonoBehaviour
         // The first interstitial in a session shows at once; later ones need more than
         // intervalInterstitital seconds to pass, e.g. shown at 30 with interval 60 means the next
         // is possible after 90.
-        if(timaLastShowInterstitital == 0)
+        if(timeLastShowInterstitital == 0)
         {
             needShow = true;
         }
         else
         {
-            if(Time.time - timaLastShowInterstitital > PlayFabManager.Instance.intervalInterstitital)
+            if(Time.time - timeLastShowInterstitital > PlayFabManager.Instance.intervalInterstitital)
             {
                 needShow = true;
             }
@@ -439,7 +439,7 @@ public class AdsManager : MonoBehaviour
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
-            timaLastShowInterstitital = Time.time;
+            timeLastShowInterstitital = Time.time;
         }
     }
 
