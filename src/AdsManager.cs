@@ -374,8 +374,6 @@ public class AdsManager : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         // The grant goes by typeRewardVideo as set by the last showRewardVideo call, not by the
         // ad's own type or amount.
         rewardVideoComplete();
