@@ -45,8 +45,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     /// <summary>What both ad kinds share: loading on the real-time clock and the common events.</summary>
@@ -111,7 +109,7 @@ namespace GoogleMobileAds.Api
         protected override void shown()
         {
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 
