@@ -14,10 +14,10 @@ public class InventoryS1 : MonoBehaviour
 
 	// Предметы
 
-	public static readonly int inv_Knife = 1;
 	/// <summary>
 	/// Item ids start at 1 and run up to 22, so 0 can mark an empty slot or empty hand.
 	/// </summary>
+	public static readonly int inv_Knife = 1;
 	public static readonly int inv_Key1 = 2;
 	public static readonly int inv_Otvertka = 3;
 	public static readonly int inv_Key2 = 4;
